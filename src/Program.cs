@@ -16,18 +16,17 @@ namespace MD5Encrypt
         public string MD5Encrypt(string pToEncrypt)
         {
             DESCryptoServiceProvider provider = new DESCryptoServiceProvider();
-            byte[] rgbKey = System.Text.Encoding.Default.GetBytes(pToEncrypt);
-            int encodingBytes = rgbKey.Length;
+            byte[] inputByteArray = System.Text.Encoding.Default.GetBytes(pToEncrypt);
             provider.Key = System.Text.Encoding.ASCII.GetBytes(sKey);
             provider.IV = System.Text.Encoding.ASCII.GetBytes(sKey);
             MemoryStream stream = new MemoryStream();
-            CryptoStream stream2 = new CryptoStream(stream, provider.CreateEncryptor(), CryptoStreamMode.Write);
-            stream2.Write(rgbKey, 0, rgbKey.Length);
-            stream2.FlushFinalBlock();
+            CryptoStream cStream = new CryptoStream(stream, provider.CreateEncryptor(), CryptoStreamMode.Write);
+            cStream.Write(inputByteArray, 0, inputByteArray.Length);
+            cStream.FlushFinalBlock();
             StringBuilder builder = new StringBuilder();
-            foreach (byte num2 in stream.ToArray())
+            foreach (byte b in stream.ToArray())
             {
-                builder.AppendFormat("{0:X2}", num2);
+                builder.AppendFormat("{0:X2}", b);
             }
             return builder.ToString();
         }
@@ -38,8 +37,7 @@ namespace MD5Encrypt
             byte[] buffer = new byte[pToDecrypt.Length / 2];
             for (int i = 0; i < (pToDecrypt.Length / 2); i++)
             {
-                int num2 = Convert.ToInt32(pToDecrypt.Substring(i * 2, 2), 0x10);
-                buffer[i] = (byte)num2;
+                buffer[i] = (byte)Convert.ToInt32(pToDecrypt.Substring(i * 2, 2), 16);
             }
              
             provider.Key = System.Text.Encoding.ASCII.GetBytes(sKey);
@@ -48,8 +46,6 @@ namespace MD5Encrypt
             CryptoStream cStream = new CryptoStream(stream, provider.CreateDecryptor(), CryptoStreamMode.Write);
             cStream.Write(buffer, 0, buffer.Length);
             cStream.FlushFinalBlock();
-            StringBuilder builder = new StringBuilder();
-            
             return Encoding.Default.GetString(stream.ToArray());
         }
     }
