@@ -60,7 +60,7 @@ namespace MD5Encrypt
             info.SYQX = DateTime.Parse("1982-02-28");
             info.YHBZ = "00";
             string connString = ConfigurationSettings.AppSettings["ConnectionString"].ToString();
-            OracleConnection oconn = new OracleConnection(ConfigurationSettings.AppSettings["ConnectionString"]);
+            OracleConnection oconn = new OracleConnection(connString);
             string strcomm = "select saasdm,hybz,shlc,syqx from dwjgb where saasdm=:saasdm and zt='1'";
             OracleDataAdapter oda = new OracleDataAdapter(strcomm, oconn);
             oda.SelectCommand.Parameters.AddWithValue("saasdm", saasdm ?? "");
